@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class DeathScreenManager : MonoBehaviour
+{
+
+    int killcount;
+
+    public Text deathscreenScorelable;
+    // Start is called before the first frame update
+    void Start()
+    {
+        killcount = GameMode.killCount;
+        deathscreenScorelable.text = "" + killcount;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    public  void TryAgain()
+    {
+        SceneManager.LoadScene("GameWorld");
+        GameMode.RestartGame();
+        
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+
+public class SpawnPatternBase : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+
+
+}

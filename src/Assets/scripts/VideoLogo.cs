@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Video;
+
+
+public class VideoLogo : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        GameObject activePlayer = GameObject.Find("Main Camera");
+        VideoPlayer vpe = activePlayer.GetComponent<VideoPlayer>() as VideoPlayer;
+        vpe.playOnAwake = true;
+    }
+
+    void EndReached(UnityEngine.Video.VideoPlayer vp)
+    {
+        vp.playbackSpeed = vp.playbackSpeed / 10.0f;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public class Save 
+{
+    public int SavedHighscore;
+    public int playerCurrency;
+    public string PlayerName;
+
+}

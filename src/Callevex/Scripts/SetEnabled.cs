@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetEnabled : MonoBehaviour {
+
+    void setEnabled()
+    {
+        this.gameObject.SetActive(false);
+    }
+}
