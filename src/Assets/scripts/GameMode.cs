@@ -187,6 +187,7 @@ public class GameMode : MonoBehaviour
             for (int i = 0; i < movableObject.Length; i++)
             {
                 movableObject[i].transform.Translate(0.0f, 0.0f, 0.1f * (speed * Time.deltaTime));
+                if (movableObject[i].transform.position.z >= 10) GlobalControl.GCtutorialCompleted = true; //the tutorial ends with its pattern
 
                 if (movableObject[i].transform.position.z >= 10 && GlobalControl.GCtutorialCompleted == true)//End of Pattern Destroy and Spawn New
                 {
@@ -547,7 +548,7 @@ public class GameMode : MonoBehaviour
         playgameWorld = false;
         GamePlayPanel.SetActive(false);
         deathPanel.SetActive(true);
-        deathPanel.GetComponent<DeathScreenLogic>().Ondeathscreenon();
+        deathPanel.GetComponent<DeathScreenManager>().Ondeathscreenon();
         GlobalControl.GCTotalRuns++;
         GlobalControl.GCTotalRunsPerSession++;
         GlobalControl.GCPresentsPerSession += killCount;

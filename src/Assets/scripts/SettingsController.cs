@@ -88,12 +88,14 @@ public class SettingsController : MonoBehaviour
 
     public void RestorePurchases()
     {
+        FindObjectOfType<Purchaser>().RestorePurchases();
     }
 
     public void RemoveAds()
     {
         if (GlobalControl.hasbroughtAdRemove)
         {
+            adRemoveButton.image.sprite = purchased;
         }
     }
 

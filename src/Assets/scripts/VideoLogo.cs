@@ -12,6 +12,7 @@ public class VideoLogo : MonoBehaviour
         GameObject activePlayer = GameObject.Find("Main Camera");
         VideoPlayer vpe = activePlayer.GetComponent<VideoPlayer>() as VideoPlayer;
         vpe.playOnAwake = true;
+        vpe.loopPointReached += EndReached;
     }
 
     void EndReached(UnityEngine.Video.VideoPlayer vp)

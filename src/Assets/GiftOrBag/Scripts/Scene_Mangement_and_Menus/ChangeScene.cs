@@ -12,6 +12,7 @@ public class ChangeScene : MonoBehaviour
             canvas.SetActive(false);
             gm = GameObject.FindGameObjectWithTag("GameManager");
             gm.GetComponent<GameMode>().gameStarted = true;
+            gm.GetComponent<GameMode>().playgameWorld = true;
             PlayerPrefs.SetInt("MainMenu",0);
             
     }

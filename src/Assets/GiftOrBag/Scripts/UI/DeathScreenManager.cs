@@ -9,7 +9,7 @@ public class DeathScreenManager : MonoBehaviour
 
     public Text deathscreenScorelable;
     // Start is called before the first frame update
-    void Start()
+    public void Ondeathscreenon()
     {
         killcount = GameMode.killCount;
         deathscreenScorelable.text = "" + killcount;

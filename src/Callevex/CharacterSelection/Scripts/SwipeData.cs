@@ -1,0 +1,4 @@
+//the data of a swipe, handed to SwipeManager.OnSwipe
+public struct SwipeData
+{
+}
