@@ -65,4 +65,31 @@ public abstract class GameTest : IDisposable
         GlobalControl.GCtutorialCompleted = true;
         Run("click MainMenuPanelController.GoHome", "wait 1");
     }
+
+    // a run started with Retry: the character spawned and the world moving
+    protected void StartRun()
+    {
+        ReturningPlayer();
+        Run("click MainMenuPanelController.OnRetryButton", "wait 2");
+    }
+
+    // a copy of pattern i with its root at z; its pieces lie up to 10 before it
+    protected static GameObject Spawn(int pattern, float z)
+    {
+        GameObject copy = UnityEngine.Object.Instantiate(Game.patterns[pattern], Game.spawnPoint);
+        copy.transform.position = new Vector3(0, 0, z);
+        return copy;
+    }
+
+    protected static bool Playing(string sound) { return GameObject.Find(sound).GetComponent<AudioSource>().isPlaying; }
+
+    protected static string Label(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+
+    // pattern 0 has a blocker in the centre lane 5 before its root; waits for the game over's first panel
+    protected void DieWith(int kills)
+    {
+        GameMode.killCount = kills;
+        Spawn(0, 3);
+        for (int i = 0; i < 100 && !new[] { "ContinuePanel", "HighScorePanel", "DeathPanel" }.Any(Active); i++) Run("wait 1");
+    }
 }

@@ -6,31 +6,19 @@ using Xunit;
 // The run in GameWorld: tutorial, patterns, controls, elves, enemies, game over, continue, death screen.
 public class RunTests : GameTest
 {
-    // a run started with Retry: the character spawned and the world moving
-    void StartRun()
+    [Fact]
+    public void AScriptedSessionGoesFromTheIntroThroughARunToTheDeathPanel()
     {
-        ReturningPlayer();
-        Run("click MainMenuPanelController.OnRetryButton", "wait 2");
-    }
-
-    // a copy of pattern i with its root at z; its pieces lie up to 10 before it
-    static GameObject Spawn(int pattern, float z)
-    {
-        GameObject copy = Object.Instantiate(Game.patterns[pattern], Game.spawnPoint);
-        copy.transform.position = new Vector3(0, 0, z);
-        return copy;
-    }
-
-    static bool Playing(string sound) { return GameObject.Find(sound).GetComponent<AudioSource>().isPlaying; }
-
-    static string Label(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
-
-    // pattern 0 has a blocker in the centre lane 5 before its root; waits for the game over's first panel
-    void DieWith(int kills)
-    {
-        GameMode.killCount = kills;
-        Spawn(0, 3);
-        for (int i = 0; i < 100 && !new[] { "ContinuePanel", "HighScorePanel", "DeathPanel" }.Any(Active); i++) Run("wait 1");
+        Assert.StartsWith("scene: Intro", Run("wait 1"));
+        Assert.StartsWith("scene: GameWorld", Run("click SwipeScreenController.GoBackToGame", "wait 30"));
+        Assert.Contains("KillCount: 1", Run("wait 150", "wait 72", "x", "wait 10"));
+        Run("right", "wait 15");
+        Assert.Equal(1, GameObject.Find("PlayerController").transform.position.x, 2);
+        Assert.Contains("panels: MainMenuPanel, HighScorePanel", Run("wait 65"));
+        string report = Run("click GameMode.HighscoreContinue", "click GameMode.TuteRewardContinue");
+        Assert.Contains("DeathScore: 1", report);
+        Assert.Contains("DeathPanel", report);
+        Assert.Equal(1, SaveSystem.LoadPlayer().highscore);
     }
 
     [Fact]
@@ -207,7 +195,7 @@ public class RunTests : GameTest
         Assert.Equal("3", Label("HighScore"));
         Run("click GameMode.HighscoreContinue");
         Assert.True(Active("TuteRewardPanel"));
-        Run("click GameMode.TuteRewardContinue");
+        Run("click GameMode.TuteRewardContinue", "wait 1");
         Assert.Equal("3", Label("DeathScore"));
         Assert.Equal("3", Label("EndScore"));
         Assert.Equal(0, GameMode.killCount);
