@@ -1,5 +1,5 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): not Unity, no ads. IsReady is true and Show reports
-// Finished to resultCallback on the next frame, unless a test sets another result or not ready.
+// Finished to resultCallback at the end of the frame, unless a test sets another result or not ready.
 using System;
 
 namespace UnityEngine.Advertisements

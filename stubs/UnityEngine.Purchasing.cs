@@ -49,7 +49,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class ProductMetadata
@@ -85,7 +84,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            if (!products.Any(p => p.id == id)) products.Add(new ProductDefinition { id = id, storeSpecificId = id, type = type });
+            if (!products.Any(p => p.id == id)) products.Add(new ProductDefinition { id = id, storeSpecificId = id });
             return this;
         }
     }

@@ -39,7 +39,7 @@ namespace UnityEngine
         // takes effect at the frame's end; the object gets no more messages from now on
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            GameObject go = obj as GameObject;
             if (go == null) return;
             foreach (GameObject g in Engine.Tree(go)) g.destroyed = true;
             Engine.destroyQueue.Add(go);
@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            GameObject go = target as GameObject;
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
@@ -78,8 +78,6 @@ namespace UnityEngine
             components.Add(transform);
             Engine.roots.Add(this);
         }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeInHierarchy
         {
@@ -137,7 +135,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject == null ? null : gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } }
 
         public bool CompareTag(string t) { return gameObject.tag == t; }
 
@@ -179,7 +176,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {
@@ -197,8 +193,6 @@ namespace UnityEngine
             else Engine.roots.Add(gameObject);
             if (worldPositionStays) position = world;
         }
-
-        public Transform GetChild(int i) { return children[i]; }
 
         public Transform Find(string n) { return children.FirstOrDefault(c => c.gameObject.name == n); }
 
@@ -225,8 +219,6 @@ namespace UnityEngine
             if (!c.done) Engine.coroutines.Add(c);
             return c;
         }
-
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
         // calls the method by name after delay seconds of game time
         public void Invoke(string methodName, float time)
@@ -541,20 +533,18 @@ namespace UnityEngine
         public const float frame = 0.02f;
         public static float time, deltaTime, realtimeSinceStartup;
         public static float timeScale = 1f;
-        public static int frameCount;
 
-        internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; timeScale = 1; }
 
         internal static void Advance()
         {
-            frameCount++;
             realtimeSinceStartup += frame;
             deltaTime = frame * timeScale;
             time += deltaTime;
         }
     }
 
-    public enum KeyCode { None, X, L, LeftArrow, RightArrow, UpArrow, DownArrow, Escape }
+    public enum KeyCode { X, L, LeftArrow, RightArrow, UpArrow, Escape }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -661,7 +651,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int i) { return Math.Abs(i); }
     }
 
     public struct Vector2
@@ -677,12 +666,10 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -691,8 +678,6 @@ namespace UnityEngine
             float m = d.magnitude;
             return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
         }
-
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
     }
 
     public struct Quaternion
@@ -734,10 +719,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public struct MainModule { }
-        public bool isPlaying;
         public MainModule main { get { return new MainModule(); } }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AnimationState

@@ -147,8 +147,8 @@ public class RunTests : GameTest
         Assert.Equal(0, GameMode.killCount);
         Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Target"), e => e.transform.position.x == 0 && e.transform.position.z > -3);
         GameObject pattern = Spawn(0, -20);
-        GameObject elf = pattern.transform.GetChild(1).gameObject;
-        elf.transform.localPosition = pattern.transform.GetChild(2).localPosition;
+        GameObject elf = pattern.transform.GetComponentsInChildren<Target>()[1].gameObject;
+        elf.transform.localPosition = pattern.transform.Find("Blocker").localPosition;
         Run("wait 15");
         Assert.DoesNotContain(elf, GameObject.FindGameObjectsWithTag("Target"));
     }
@@ -170,7 +170,7 @@ public class RunTests : GameTest
     {
         StartRun();
         Game.activeCharacter.SetActive(false);
-        GameObject[] enemies = Enumerable.Range(0, 9).Select(i => Spawn(i, 5.6f).transform.GetChild(3).gameObject).ToArray();
+        GameObject[] enemies = Enumerable.Range(0, 9).Select(i => Spawn(i, 5.6f).transform.GetComponentsInChildren<Transform>()[4].gameObject).ToArray();
         Run("wait 10", "click MGP.shoot");
         Assert.True(enemies[0].transform.localPosition.y < 2 && Playing("crusher"));
         Assert.True(enemies[1].transform.localPosition.z < -6);
