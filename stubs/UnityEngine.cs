@@ -15,7 +15,6 @@ namespace UnityEngine
     public class Object
     {
         string objectName;
-        internal bool destroyed;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
@@ -68,7 +67,7 @@ namespace UnityEngine
         public bool activeSelf = true;
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        internal bool keep;
+        internal bool keep, destroyed;
 
         public GameObject(string name)
         {
@@ -299,7 +298,7 @@ namespace UnityEngine
             loading = true;
             try { builder(); }
             finally { loading = false; }
-            foreach (GameObject go in Live().ToList()) if (go.activeInHierarchy) Awaken(go);
+            foreach (GameObject root in roots.ToList()) Awaken(root);
         }
 
         public static void Step()
@@ -316,11 +315,11 @@ namespace UnityEngine
             foreach (Pending p in invokes.Where(p => p.at <= Time.time).ToList())
             {
                 invokes.Remove(p);
-                if (!p.owner.destroyed) Send(p.owner, p.method);
+                Send(p.owner, p.method);
             }
             foreach (Coroutine c in coroutines.ToList())
             {
-                if (c.owner.destroyed) coroutines.Remove(c);
+                if (c.owner.gameObject.destroyed) coroutines.Remove(c);
                 else { Advance(c); if (c.done) coroutines.Remove(c); }
             }
             foreach (Action a in later.ToList()) { later.Remove(a); Guard(a); }
@@ -341,8 +340,8 @@ namespace UnityEngine
                 foreach (GameObject g in Tree(root)) g.destroyed = true;
                 roots.Remove(root);
             }
-            coroutines.RemoveAll(c => c.owner.destroyed);
-            invokes.RemoveAll(p => p.owner.destroyed);
+            coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
+            invokes.RemoveAll(p => p.owner.gameObject.destroyed);
         }
 
         internal static IEnumerable<GameObject> Tree(GameObject go)
