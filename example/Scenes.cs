@@ -10,7 +10,7 @@ using UnityEngine.Video;
 // sets the fields that they read. Placeholders are empty objects, no art. Build order gives the build index.
 public static class Scenes
 {
-    public static readonly float[] lanes = { -1f, 0f, 1f };
+    static readonly float[] lanes = { -1f, 0f, 1f };
 
     public static void Register()
     {
