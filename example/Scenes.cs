@@ -87,7 +87,7 @@ public static class Scenes
     {
         GameObject elf = Obj("Elf", pattern, x, 0, z, "Target");
         elf.AddComponent<Target>();
-        elf.AddComponent<Animator>();
+        elf.AddComponent<Animator>().transitions["Elf_Turn"] = "Elf_Run";
         elf.AddComponent<ParticleSystem>();
         Box(elf, 0.5f, 0.5f);
         return elf;
@@ -111,6 +111,7 @@ public static class Scenes
                 break;
             case 1:
                 e = Blocker("SideSmasher", pattern, x, z);
+                e.transform.localEulerAngles = new Vector3(0, -90, 0); // turned in its lane: its step slides it toward the centre
                 e.AddComponent<SideSmasher>();
                 break;
             case 2:
@@ -139,7 +140,7 @@ public static class Scenes
                 break;
             case 6:
                 e = Blocker("Rudolph", pattern, x, z);
-                e.AddComponent<Animator>();
+                e.AddComponent<Animator>().transitions["Rudeolp_Triggered"] = "Rudeolp_Charge";
                 e.AddComponent<ParticleSystem>();
                 e.AddComponent<Rudolph>();
                 break;
@@ -208,7 +209,6 @@ public static class Scenes
             "reindeer_grunt", "reindeer_gallop", "penguinsquack", "PenguinShot", "sneaker", "yeti_growl", "Snowman_Audio", "snowman_lane_shift" };
         AudioSource[] sfx = effects.Select(n => Obj(n, sounds).AddComponent<AudioSource>()).ToArray();
         SoundController sound = sounds.AddComponent<SoundController>();
-        sound.sfxSound = sfx;
         sound.bagroundMusic = Obj("Music", sounds).AddComponent<AudioSource>();
         SFXPlayer player = sounds.AddComponent<SFXPlayer>();
         player.sneaker = sfx[12];
@@ -220,7 +220,7 @@ public static class Scenes
         player.swoosh = sfx[0];
         player.death = sfx[6];
         GameObject click = Obj("ButtonClick");
-        click.AddComponent<AudioSource>();
+        sound.sfxSound = sfx.Append(click.AddComponent<AudioSource>()).ToArray();
         click.AddComponent<ButtonClickSound>();
         Obj("DeathFlash").AddComponent<Animation>();
 

@@ -170,6 +170,8 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 localPosition;
+        // only the turn about y is kept: Translate applies it
+        public Vector3 localEulerAngles;
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
@@ -195,9 +197,14 @@ namespace UnityEngine
 
         public Transform Find(string n) { return children.FirstOrDefault(c => c.gameObject.name == n); }
 
-        public void Translate(Vector3 v) { localPosition += v; }
+        // moves along the object's own axes, as Unity does
+        public void Translate(Vector3 v)
+        {
+            double a = localEulerAngles.y * Math.PI / 180;
+            localPosition += new Vector3((float)(v.x * Math.Cos(a) + v.z * Math.Sin(a)), v.y, (float)(v.z * Math.Cos(a) - v.x * Math.Sin(a)));
+        }
 
-        public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
     }
 
     public class RectTransform : Transform { }
@@ -217,6 +224,12 @@ namespace UnityEngine
             Engine.Advance(c);
             if (!c.done) Engine.coroutines.Add(c);
             return c;
+        }
+
+        // stops the coroutine started with that enumerator, with its nested enumerators and its wait
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Engine.coroutines.RemoveAll(c => c.owner == this && c.stack.Last() == routine);
         }
 
         // calls the method by name after delay seconds of game time
@@ -463,6 +476,7 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
             copy.transform.localPosition = original.transform.localPosition;
+            copy.transform.localEulerAngles = original.transform.localEulerAngles;
             map[original] = copy;
             map[original.transform] = copy.transform;
             foreach (Component c in original.components.Skip(1))
@@ -756,15 +770,29 @@ namespace UnityEngine
         public bool IsName(string name) { return state == name; }
     }
 
-    // a state stays current until the next Play
+    // a state stays current until the next Play, or, where the controller has a transition from it,
+    // moves on to the next state when its clip (1 s, as Animation's) ends
     public class Animator : Behaviour
     {
+        // the controller's transitions, as the scene declares them: a state and the state that follows its clip
+        public Dictionary<string, string> transitions = new Dictionary<string, string>();
         string state;
+        float startTime;
         readonly HashSet<string> triggers = new HashSet<string>();
 
-        public void Play(string stateName) { state = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
+        public void Play(string stateName) { Play(stateName, 0, 0); }
+        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; startTime = Time.time - normalizedTime * Animation.length; }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            while (state != null && transitions.TryGetValue(state, out string next) && Time.time - startTime >= Animation.length)
+            {
+                state = next;
+                startTime += Animation.length;
+            }
+            return new AnimatorStateInfo { state = state };
+        }
+
         public void SetTrigger(string name) { triggers.Add(name); }
         public bool GetBool(string name) { return triggers.Contains(name); }
     }

@@ -54,7 +54,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
         foreach (UnityEngine.Purchasing.Product product in products)
         {
-            if(product.hasReceipt == true && GlobalControl.GCUnlockedCharacters.Contains(product.metadata.localizedTitle) == false)
+            if(product.hasReceipt == true && GlobalControl.GCUnlockedCharacters.Contains(product.metadata.localizedTitle.Replace(" (Wacky Winter)", string.Empty)) == false)
             {
                 if(product.metadata.localizedTitle.Contains(" (Wacky Winter)"))
                 {

@@ -124,6 +124,9 @@ public class MenuTests : GameTest
         Assert.False(Active("CharacterCanvas"));
         Assert.True(tile.transform.position.z > z + 2);
         Assert.Equal(-1, GameObject.Find("PlayerController").transform.position.x, 2);
+        Spawn(2, 3); // a blocker in the left lane
+        Run("wait 60");
+        Assert.Single(log.ToString().Split('\n'), line => line.StartsWith("ReportScore"));
         Run("click MainMenuPanelController.PressStore", "click StoreController.OnBackButton", "click ChangeScene.Menu", "wait 1");
         Assert.Equal("GameWorld", Scene);
     }
@@ -199,7 +202,7 @@ public class MenuTests : GameTest
         Assert.True(Playing("jumpsfx") && Playing("ButtonClick"));
         GlobalControl.sfxMute = true;
         Run("click MainMenuPanelController.SoundStatus");
-        Assert.True(GameObject.Find("ElfSmash").GetComponent<AudioSource>().mute);
+        Assert.True(GameObject.Find("ElfSmash").GetComponent<AudioSource>().mute && GameObject.Find("ButtonClick").GetComponent<AudioSource>().mute);
         Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().mute);
     }
 

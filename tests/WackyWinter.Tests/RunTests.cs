@@ -173,7 +173,7 @@ public class RunTests : GameTest
         GameObject[] enemies = Enumerable.Range(0, 9).Select(i => Spawn(i, 5.6f).transform.GetComponentsInChildren<Transform>()[4].gameObject).ToArray();
         Run("wait 10", "click MGP.shoot");
         Assert.True(enemies[0].transform.localPosition.y < 2 && Playing("crusher"));
-        Assert.True(enemies[1].transform.localPosition.z < -6);
+        Assert.True(enemies[1].transform.localPosition.x > 0 && enemies[1].transform.localPosition.z == -6);
         Assert.True(enemies[2].transform.localPosition.z > -6);
         Assert.True(enemies[3].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Yeti_Attack") && Playing("yeti_growl"));
         Assert.True(enemies[4].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("MGP_Hit") && Playing("penguinsquack"));
@@ -182,6 +182,21 @@ public class RunTests : GameTest
         Assert.True(enemies[6].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Rudeolp_Triggered") && Playing("reindeer_grunt"));
         Assert.NotNull(enemies[7].transform.Find("Sleigh(Clone)"));
         Assert.True(Playing("Snowman_Audio"));
+    }
+
+    [Fact]
+    public void ElvesRunAndRudolphChargesOnceTheirTurnEnds()
+    {
+        StartRun();
+        Game.activeCharacter.SetActive(false);
+        Transform pattern = Spawn(6, 0).transform;
+        Transform elf = pattern.GetComponentInChildren<Target>().transform, rudolph = pattern.GetComponentInChildren<Rudolph>().transform;
+        Run("wait 45");
+        Assert.Equal(-3, elf.localPosition.z);
+        Assert.Equal(-6, rudolph.localPosition.z);
+        Run("wait 30");
+        Assert.True(elf.localPosition.z < -3);
+        Assert.True(rudolph.localPosition.z > -6);
     }
 
     [Fact]
@@ -249,7 +264,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void PayingToContinueNeedsEnoughPresents()
+    public void PayingToContinueNeedsEnoughPresentsThenTheRunGoesOnUntilItsNextDeath()
     {
         StartRun();
         DieWith(25);
@@ -260,6 +275,33 @@ public class RunTests : GameTest
         Run("click GameMode.PayWithPresents");
         Assert.Equal(5, GlobalControl.GCpresents);
         Assert.True(Active("CountdownPausePanel"));
+        foreach (GameObject moving in GameObject.FindGameObjectsWithTag("Moving")) Object.Destroy(moving);
+        Run("wait 300");
+        Assert.True(Game.playgameWorld);
+        Assert.False(Active("HighScorePanel") || Active("DeathPanel"));
+        DieWith(25);
+        Assert.True(Active("ContinuePanel"));
+    }
+
+    [Fact]
+    public void ClosingTheOfferLeavesTheRunsScoreOnTheDeathPanelWithOrWithoutAnAd()
+    {
+        StartRun();
+        GlobalControl.GChighscore = 30;
+        Game.skippableWeight = 1;
+        DieWith(25);
+        Run("click GameMode.CloseButton", "wait 300");
+        Assert.Contains("Ad shown", log.ToString());
+        Assert.False(Active("ContinuePanel"));
+        Assert.Equal("25", Label("DeathScore"));
+        Assert.Equal(1, GlobalControl.GCTotalRuns);
+        Run("click MainMenuPanelController.OnRetryButton", "wait 2");
+        Game.hasbroughtAdRemove = true;
+        Game.skippableWeight = 1;
+        Game.IntOrSkipWeight = 1;
+        DieWith(22);
+        Run("click GameMode.CloseButton");
+        Assert.Equal("22", Label("DeathScore"));
     }
 
     [Fact]
@@ -290,6 +332,8 @@ public class RunTests : GameTest
         Run("click DeathScreenManager.TryAgain", "wait 1");
         Assert.NotSame(game, Game);
         Assert.False(Active("DeathPanel"));
+        DieWith(3);
+        Assert.Equal("3", Label("DeathScore"));
     }
 
     [Fact]

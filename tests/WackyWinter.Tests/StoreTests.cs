@@ -43,8 +43,11 @@ public class StoreTests : GameTest
         StandInStore.paid = true;
         Run("click MainMenuPanelController.PressStore", "click Purchaser.BuyProductID the_ceo");
         Assert.Empty(GlobalControl.GCUnlockedCharacters);
-        Run("click StoreController.OnBackButton", "click ChangeScene.Menu", "click MainMenuPanelController.PressStore", "wait 1");
-        Assert.Equal(new List<string> { "The CEO" }, GlobalControl.GCUnlockedCharacters);
+        for (int visit = 0; visit < 2; visit++)
+        {
+            Run("click StoreController.OnBackButton", "click ChangeScene.Menu", "click MainMenuPanelController.PressStore", "wait 1");
+            Assert.Equal(new List<string> { "The CEO" }, GlobalControl.GCUnlockedCharacters);
+        }
         Run("click StoreController.OnBackButton", "wait 1");
         Assert.Equal("CharacterSelection", SceneManager.GetActiveScene().name);
     }

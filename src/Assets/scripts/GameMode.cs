@@ -162,6 +162,7 @@ public class GameMode : MonoBehaviour
             {
                 CharacterCanvas.SetActive(false);
                 playgameWorld = true;
+                GlobalControl.restart = true;
             }
             var player = GameObject.FindGameObjectWithTag("Player");
             var collisionController = player.GetComponent<SwipeManager>();
@@ -619,6 +620,7 @@ public class GameMode : MonoBehaviour
             OPSDS = OverallPresentScoreDS.GetComponent<Animator>();
             OPSDS.Play("DeathScreenOverallPresentCount");
             TotalPresentsTextGP.text = string.Empty + GlobalControl.GCpresents;
+            StopCoroutine(coroutine);
             Continue();
             onContinue = false;
             paidWithPresents = true;
@@ -681,6 +683,8 @@ public class GameMode : MonoBehaviour
                 showAd = ShowSkipAd();
             else
                 showAd = InterstitialAd();
+            if (showAd == false)
+                HighScoreCheck();
         }
         else
         {
@@ -690,7 +694,8 @@ public class GameMode : MonoBehaviour
         }
 
 
-        coroute = true;
+        StopCoroutine(coroutine);
+        continuePanel.SetActive(false);
     }
 
     public void HighscoreContinue()

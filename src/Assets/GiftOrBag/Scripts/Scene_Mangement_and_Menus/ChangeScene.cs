@@ -13,6 +13,7 @@ public class ChangeScene : MonoBehaviour
             gm = GameObject.FindGameObjectWithTag("GameManager");
             gm.GetComponent<GameMode>().gameStarted = true;
             gm.GetComponent<GameMode>().playgameWorld = true;
+            gm.GetComponent<GameMode>().SpawnCharacter();
             PlayerPrefs.SetInt("MainMenu",0);
             
     }
