@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public static class Host
 {
     static readonly Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+    const string Usage = "commands: left right up x back tap swipe DIR drag DX wait N click Type.Method [words] pause resume quit";
 
     // a fresh engine with build index 0 loaded
     public static string Start()
@@ -25,6 +26,8 @@ public static class Host
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return Report();
+        // a command that takes a word, or a number, and lacks it
+        if (words.Length < 2 && new[] { "swipe", "drag", "wait", "click" }.Contains(words[0])) return Usage;
         switch (words[0])
         {
             case "left": Key(KeyCode.LeftArrow); break;
@@ -50,12 +53,14 @@ public static class Host
                 Touch(end, TouchPhase.Ended);
                 break;
             case "drag":
+                if (!float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)) return Usage;
                 Input.mouseButton = true;
-                Input.mouseX = float.Parse(words[1], CultureInfo.InvariantCulture);
+                Input.mouseX = dx;
                 Engine.Step();
                 break;
             case "wait":
-                for (int i = int.Parse(words[1]); i > 0; i--) Engine.Step();
+                if (!int.TryParse(words[1], out int frames)) return Usage;
+                for (int i = frames; i > 0; i--) Engine.Step();
                 break;
             case "click":
                 Engine.clicks.Add(() => Click(words[1], string.Join(" ", words.Skip(2))));
@@ -67,7 +72,7 @@ public static class Host
                 Engine.Step();
                 break;
             default:
-                return "commands: left right up x back tap swipe DIR drag DX wait N click Type.Method [words] pause resume quit";
+                return Usage;
         }
         return Report();
     }

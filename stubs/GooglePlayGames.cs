@@ -1,6 +1,7 @@
 // Stand-in for Google Play Games (GooglePlayGames, .BasicApi, .BasicApi.SavedGame) and Unity's Social API:
 // not Google's plug-in, no server. Signed out unless PLAY_GAMES_SIGNED_IN=1 is set or a test signs in;
-// ReportScore and ShowLeaderboardUI log; saved games are files under persistentDataPath/savedgames.
+// sign-in answers at the end of the frame, as Google's answers later; ReportScore and ShowLeaderboardUI log;
+// saved games are files under persistentDataPath/savedgames, and a slot never committed reads as empty.
 using System;
 using System.IO;
 using GooglePlayGames;
@@ -65,8 +66,7 @@ namespace GooglePlayGames
 
         public void Authenticate(Action<bool> callback)
         {
-            authenticatedUser = signedIn;
-            callback(authenticatedUser);
+            UnityEngine.Engine.later.Add(() => { authenticatedUser = signedIn; callback(authenticatedUser); });
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
@@ -126,7 +126,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
         void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback);
     }
 
-    // each saved game is a file; a save that was never committed cannot be read
+    // each saved game is a file; opening a slot makes it, so one never committed reads as empty
     class SavedGameFiles : ISavedGameClient
     {
         class Metadata : ISavedGameMetadata
@@ -159,8 +159,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
         {
             string path = PathOf(metadata);
-            if (File.Exists(path)) completedCallback(SavedGameRequestStatus.Success, File.ReadAllBytes(path));
-            else completedCallback(SavedGameRequestStatus.InternalError, new byte[0]);
+            completedCallback(SavedGameRequestStatus.Success, File.Exists(path) ? File.ReadAllBytes(path) : new byte[0]);
         }
     }
 }

@@ -44,6 +44,7 @@ public class MainMenuPanelController : MonoBehaviour
     private float OtherButtonScale;
     private float StoreButtonScale;
     private float currCountdownValue;
+    private bool pausedByApp;//the app's pause opened the menu, so only then does its resume count down
 
     public float speedScale = 0.11f;
     // Start is called before the first frame update
@@ -223,13 +224,14 @@ public class MainMenuPanelController : MonoBehaviour
    void OnApplicationPause(bool _bool){
       if(_bool && gameManager.GetComponent<GameMode>().playgameWorld == true && PausePanel.activeInHierarchy == false) 
       {
-
+         pausedByApp = true;
          GlobalControl.CEBatteryDrainage();
          GlobalControl.CEAvgPlayRuntime();
          OnPauseOpenMenu();
 
       }
-      else if (!_bool && gameManager.GetComponent<GameMode>().playgameWorld == true) {
+      else if (!_bool && pausedByApp && gameManager.GetComponent<GameMode>().playgameWorld == true) {
+         pausedByApp = false;
          GlobalControl.GCStartBatteryLevel = SystemInfo.batteryLevel * 100;
          GlobalControl.GCStartTime = Time.time;
 

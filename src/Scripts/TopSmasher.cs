@@ -20,7 +20,7 @@ public class TopSmasher : MonoBehaviour
     		}	
             if( transform.position.z - player.position.z >= -0.45f)
             {
-			   if (transform.position.y >= 0.2)
+			   if (transform.position.y > 0)
 			   {
 				transform.Translate(new Vector3(0,-0.25f,0));
 			   }

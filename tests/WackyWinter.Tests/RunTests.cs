@@ -197,6 +197,7 @@ public class RunTests : GameTest
         Run("wait 30");
         Assert.True(elf.localPosition.z < -3);
         Assert.True(rudolph.localPosition.z > -6);
+        Assert.True(Playing("reindeer_gallop"));
     }
 
     [Fact]
@@ -348,5 +349,14 @@ public class RunTests : GameTest
         Advertisement.result = ShowResult.Failed;
         Run("click GameMode.Deathscreenbonus");
         Assert.False(Game.BonusButton.interactable);
+        Run("click MainMenuPanelController.OnRetryButton", "wait 2");
+        GlobalControl.GChighscore = 30;
+        DieWith(26);
+        int ads = log.ToString().Split("Ad shown").Length;
+        Run("click GameMode.WatchRewardedAD", "wait 300");
+        Assert.Equal(ads + 1, log.ToString().Split("Ad shown").Length);
+        Assert.False(Game.playgameWorld);
+        Assert.Equal("26", Label("DeathScore"));
+        Assert.Equal(1, GlobalControl.GCTotalRuns);
     }
 }

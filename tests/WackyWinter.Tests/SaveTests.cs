@@ -28,6 +28,8 @@ public class SaveTests : GameTest
         Assert.Equal(new List<string> { "Santa" }, GlobalControl.GCUnlockedCharacters);
         Assert.True(GlobalControl.sfxMute);
         Assert.Equal("Top 7", Label("NewTop"));
+        Assert.Equal(new bool[2], GlobalControl.player.CheckFlorListChanges(new bool[1]));
+        Assert.Equal(new[] { true, false }, GlobalControl.player.CheckFlorListChanges(new[] { true, false, true }));
     }
 
     [Fact]
@@ -38,7 +40,11 @@ public class SaveTests : GameTest
         GameMode.killCount = 4;
         Game.HighScoreCheck();
         Run("click GameMode.HighscoreContinue", "click GameMode.TuteRewardContinue");
-        Assert.True(PlayerPrefs.GetFloat("TotalGamePlaytime") > 2);
+        float playtime = PlayerPrefs.GetFloat("TotalGamePlaytime");
+        Assert.True(playtime > 2);
+        Run("wait 50");
+        GlobalControl.GlobalSave();
+        Assert.Equal(playtime + 1, PlayerPrefs.GetFloat("TotalGamePlaytime"), 3);
         Restart();
         ToGameWorld();
         Assert.Equal(4, GlobalControl.GChighscore);
@@ -54,6 +60,7 @@ public class SaveTests : GameTest
         PlayGamesPlatform.signedIn = true;
         ToGameWorld();
         Assert.True(Find<GlobalControl>().isGooglePlayLoggedin);
+        Assert.DoesNotContain("Exception", log.ToString());
         GlobalControl.GChighscore = 12;
         GlobalControl.GCLastCharacter = 2;
         GlobalControl.GCUnlockedCharacters.Add("Santa");

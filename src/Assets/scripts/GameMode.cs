@@ -324,7 +324,7 @@ public class GameMode : MonoBehaviour
     public void GameOverLogic()
     {
         GlobalControl.updateScore(killCount);
-        playgameWorld = true;
+        playgameWorld = false;
         gameObject.GetComponent<AndroidBack>().state = 3;
 
         if (onContinue)
@@ -418,7 +418,7 @@ public class GameMode : MonoBehaviour
         options.resultCallback = RewardedAdCallbackHandler;
         string myPlacementId = "rewardedVideo";
 
-        if (Advertisement.IsReady(myPlacementId))
+        if (Advertisement.IsReady(myPlacementId) && !Advertisement.isShowing)//never on top of an ad that is showing
         {
             Advertisement.Show(myPlacementId, options);
             return true;
@@ -469,8 +469,9 @@ public class GameMode : MonoBehaviour
                 break;
             case ShowResult.Failed:
                 GlobalControl.endingKillcount = killCount;
+                StopCoroutine(coroutine);//the run ends here, not again when the offer's countdown ends
+                continuePanel.SetActive(false);
                 HighScoreCheck();
-                bool adPlaying = RewardedAd();
                 break;
         }
     }

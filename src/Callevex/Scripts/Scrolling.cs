@@ -15,7 +15,7 @@ public class Scrolling : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        rb.velocity = Vector2.zero; 
+        rb.velocity = new Vector2(gm.GetComponent<GameMode>().Scrollspeed, 0);
 
 	}
 }

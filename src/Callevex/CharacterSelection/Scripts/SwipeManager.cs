@@ -114,6 +114,7 @@ public class SwipeManager : MonoBehaviour
                     lp = touch.position;
                     starttime = Time.time;
                     didSwipe = false;
+                    actiondone = false;//a touch the system cancelled never ended
                 }
                 else if (touch.phase == TouchPhase.Moved) // update the last position based on where they moved
                 {

@@ -80,8 +80,8 @@ public class PlayerSave : MonoBehaviour
         }
         else
         {
-            bool[] tempArr = new bool[globalControl.GetPlayableCharacterCount()];
-            for (int i = 0; i < arr.Length; i++)
+            bool[] tempArr = new bool[GlobalControl.playableCharacterCount];
+            for (int i = 0; i < arr.Length && i < tempArr.Length; i++)
             {
                 tempArr[i] = arr[i];
             }

@@ -54,8 +54,10 @@ public class Rudolph : MonoBehaviour
 
                 }
             }
-
-        gallop.Stop();
+            else
+            {
+                gallop.Stop();
+            }
     }
 
 

@@ -23,7 +23,7 @@ public static class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream stream = new FileStream(path, FileMode.Open);
+            using FileStream stream = new FileStream(path, FileMode.Open);//closed even when the file can't be read
             PlayerData data = formatter.Deserialize(stream) as PlayerData;
             stream.Close();
             Debug.Log("Load Successful");

@@ -56,10 +56,12 @@ public class GlobalControl : MonoBehaviour {
     public string[] charlistforcloudsave;
     private DateTime startTime;
     public TimeSpan playTime;
+    private static float playtimeSavedAt;//realtimeSinceStartup at the last save, so each save adds only the time since
     
     //global save method to save the entire savedata to local cache
     public static void GlobalSave(){
-        SaveGamePlayTime(Time.realtimeSinceStartup);
+        SaveGamePlayTime(Time.realtimeSinceStartup - playtimeSavedAt);
+        playtimeSavedAt = Time.realtimeSinceStartup;
         var g = GameObject.FindGameObjectWithTag("gameController").GetComponent<GlobalControl>();
         g.CloudSave(true);
         player.highscore = GlobalControl.GChighscore;
@@ -156,8 +158,12 @@ public class GlobalControl : MonoBehaviour {
             Social.localUser.Authenticate((bool success) =>
             {
                 isGooglePlayLoggedin = success;
+                if (success)
+                {
+                    GCplayername = Social.localUser.userName;
+                    CloudSave(false);//sign-in answers later, so the cloud save is read here
+                }
             });
-            GCplayername = Social.localUser.userName;
         }
         return isGooglePlayLoggedin;
     }
@@ -225,9 +231,9 @@ public class GlobalControl : MonoBehaviour {
         if (SystemInfo.batteryLevel > -1) // Battery Status: UnKnown
         {
             float currBatteryLevel = GCStartBatteryLevel - SystemInfo.batteryLevel * 100;
-            float currRuntime = GCStartTime - Time.time;
+            float currRuntime = Time.time - GCStartTime;
             float drainage = currBatteryLevel / currRuntime;
-            string key = "PerRuntime";
+            string key = "BatteryDrainage";
             var parameters = new Dictionary<string, object>();
             parameters.Add("batterytoruntimeratio", drainage);
             AnalyticsEvent.Custom(key, parameters);
@@ -340,6 +346,7 @@ public class GlobalControl : MonoBehaviour {
     void LoadSaveString(string save)
     {
         string[] saveElements = save.Split('|');
+        if (saveElements.Length < 13) return;//an empty slot or an older save: the local save stands
         GlobalControl.GChighscore = int.Parse(saveElements[0]);
         GlobalControl.GCLastCharacter = int.Parse(saveElements[1]);
         GlobalControl.GCpresents = int.Parse(saveElements[2]);
