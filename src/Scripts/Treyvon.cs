@@ -21,7 +21,6 @@ public class Treyvon : MonoBehaviour
     // Start is called before the first frame update.
     void Start()
     {
-		Vector3 centrleLane = gameObject.GetComponentInParent<Transform>().transform.position;
 		player = GameObject.Find("PlayerController").transform; 
 		snowmanmoan = GameObject.Find("Snowman_Audio").GetComponent<AudioSource>();
 		laneswitch = GameObject.Find("snowman_lane_shift").GetComponent<AudioSource>();
@@ -49,11 +48,7 @@ public class Treyvon : MonoBehaviour
 				playvfx = false;
 			}
 		
-		Animation dam = gameObject.GetComponent<Animation>();
-		
-		Vector3 tempPos = new Vector3(xpos, transform.position.y, transform.position.z);
-
-		transform.position = tempPos;
+		transform.position = new Vector3(xpos, transform.position.y, transform.position.z);
    }
 
 }

@@ -30,8 +30,7 @@ public class AdManager : MonoBehaviour
         {
             AdFailed = true;
         }
-        AdResult adresult = new AdResult(options, AdFailed);
-        return adresult;
+        return new AdResult(options, AdFailed);
     }
 
     public AdResult InterstitialAd()
@@ -48,8 +47,7 @@ public class AdManager : MonoBehaviour
         {
             AdFailed = true;
         }
-        AdResult adresult = new AdResult(options, AdFailed);
-        return adresult;
+        return new AdResult(options, AdFailed);
     }
 
     public bool isAdRewardReady()

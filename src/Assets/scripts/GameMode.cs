@@ -404,7 +404,7 @@ public class GameMode : MonoBehaviour
 
     public void WatchRewardedAD()
     {
-        bool isLoaded = RewardedAd();
+        RewardedAd();
         coroute = true;
     }
     public static void RestartGame()
@@ -480,12 +480,12 @@ public class GameMode : MonoBehaviour
     {
         if (_bool && Advertisement.isShowing)
         {
-            bool adPlaying = RewardedAd();
+            RewardedAd();
 
         }
         else if (!_bool && Advertisement.isShowing)
         {
-            bool adPlaying = RewardedAd();
+            RewardedAd();
 
         }
 

@@ -10,7 +10,7 @@ public class VideoLogo : MonoBehaviour
     void Start()
     {
         GameObject activePlayer = GameObject.Find("Main Camera");
-        VideoPlayer vpe = activePlayer.GetComponent<VideoPlayer>() as VideoPlayer;
+        VideoPlayer vpe = activePlayer.GetComponent<VideoPlayer>();
         vpe.playOnAwake = true;
         vpe.loopPointReached += EndReached;
     }

@@ -294,7 +294,6 @@ public class GlobalControl : MonoBehaviour {
     //Character list to array converter
     public string[] convertCharListtoArr(List<string> charlist)
     {
-        charlistforcloudsave = new string[GCUnlockedCharacters.Count];
         charlistforcloudsave = GCUnlockedCharacters.ToArray();
         return charlistforcloudsave;
     }
@@ -383,8 +382,7 @@ public class GlobalControl : MonoBehaviour {
     {
         if (PlayerPrefs.HasKey("TotalGamePlaytime"))
         {
-            float totaltime = PlayerPrefs.GetFloat("TotalGamePlaytime");
-            return totaltime;
+            return PlayerPrefs.GetFloat("TotalGamePlaytime");
         }
         else
         {
