@@ -67,8 +67,8 @@ public class MainMenuPanelController : MonoBehaviour
 
     public void OnPauseOpenMenu() {
 
-        SoundController driftBaby =FindObjectOfType<SoundController>();
-        driftBaby.MuteBGSoundOnPause();
+        SoundController soundController =FindObjectOfType<SoundController>();
+        soundController.MuteBGSoundOnPause();
 
         StartCoroutine(PauseGame());
        
@@ -104,12 +104,12 @@ public class MainMenuPanelController : MonoBehaviour
 
     public void SoundStatus() {
         
-        SoundController driftBaby = FindObjectOfType<SoundController>(); 
+        SoundController soundController = FindObjectOfType<SoundController>(); 
 
-        driftBaby.MuteSFXSound();
+        soundController.MuteSFXSound();
         Debug.Log(GlobalControl.sfxMute);
         
-        driftBaby.MuteBGMusic();
+        soundController.MuteBGMusic();
         Debug.Log(GlobalControl.bgMute);
     }//SoundStatus
 
@@ -189,11 +189,11 @@ public class MainMenuPanelController : MonoBehaviour
         GamePlayPanel.SetActive(true);
         Time.timeScale = 1f;
 
-        SoundController driftBaby = FindObjectOfType<SoundController>();
-        driftBaby.MuteSFXSound();
+        SoundController soundController = FindObjectOfType<SoundController>();
+        soundController.MuteSFXSound();
         Debug.Log(GlobalControl.sfxMute + " vsdv");
 
-        driftBaby.MuteBGMusic();
+        soundController.MuteBGMusic();
         Debug.Log(GlobalControl.bgMute + " vsdv");
 
     }
@@ -221,8 +221,8 @@ public class MainMenuPanelController : MonoBehaviour
         }
     }
 
-   void OnApplicationPause(bool _bool){
-      if(_bool && gameManager.GetComponent<GameMode>().playgameWorld == true && PausePanel.activeInHierarchy == false) 
+   void OnApplicationPause(bool paused){
+      if(paused && gameManager.GetComponent<GameMode>().playgameWorld == true && PausePanel.activeInHierarchy == false) 
       {
          pausedByApp = true;
          GlobalControl.CEBatteryDrainage();
@@ -230,7 +230,7 @@ public class MainMenuPanelController : MonoBehaviour
          OnPauseOpenMenu();
 
       }
-      else if (!_bool && pausedByApp && gameManager.GetComponent<GameMode>().playgameWorld == true) {
+      else if (!paused && pausedByApp && gameManager.GetComponent<GameMode>().playgameWorld == true) {
          pausedByApp = false;
          GlobalControl.GCStartBatteryLevel = SystemInfo.batteryLevel * 100;
          GlobalControl.GCStartTime = Time.time;

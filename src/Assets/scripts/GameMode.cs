@@ -476,14 +476,14 @@ public class GameMode : MonoBehaviour
         }
     }
 
-    void OnApplicationPause(bool _bool)
+    void OnApplicationPause(bool paused)
     {
-        if (_bool && Advertisement.isShowing)
+        if (paused && Advertisement.isShowing)
         {
             RewardedAd();
 
         }
-        else if (!_bool && Advertisement.isShowing)
+        else if (!paused && Advertisement.isShowing)
         {
             RewardedAd();
 

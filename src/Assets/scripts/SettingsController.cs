@@ -119,16 +119,16 @@ public class SettingsController : MonoBehaviour
             GlobalControl.sfxMute = true;
             ChangeSFXButtonImage();
             GlobalControl.GlobalSave();
-            SoundController x = FindObjectOfType<SoundController>();
-            x.MuteSFXSound();
+            SoundController soundController = FindObjectOfType<SoundController>();
+            soundController.MuteSFXSound();
         }
         else if (GlobalControl.sfxMute == true)
         {
             GlobalControl.sfxMute = false;
             ChangeSFXButtonImage();
             GlobalControl.GlobalSave();
-            SoundController x = FindObjectOfType<SoundController>();
-            x.MuteSFXSound();
+            SoundController soundController = FindObjectOfType<SoundController>();
+            soundController.MuteSFXSound();
         }
     }
 
@@ -139,16 +139,16 @@ public class SettingsController : MonoBehaviour
             GlobalControl.bgMute = true;
             ChangeBGButtonImage();
             GlobalControl.GlobalSave();
-            SoundController x = FindObjectOfType<SoundController>();
-            x.MuteBGMusic();
+            SoundController soundController = FindObjectOfType<SoundController>();
+            soundController.MuteBGMusic();
         }
         else if (GlobalControl.bgMute == true)
         {
             GlobalControl.bgMute = false;
             ChangeBGButtonImage();
             GlobalControl.GlobalSave();
-            SoundController x = FindObjectOfType<SoundController>();
-            x.MuteBGMusic();
+            SoundController soundController = FindObjectOfType<SoundController>();
+            soundController.MuteBGMusic();
         }
     }
 

@@ -9,10 +9,10 @@ public class VideoLogo : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameObject activePlayer = GameObject.Find("Main Camera");
-        VideoPlayer vpe = activePlayer.GetComponent<VideoPlayer>();
-        vpe.playOnAwake = true;
-        vpe.loopPointReached += EndReached;
+        GameObject mainCamera = GameObject.Find("Main Camera");
+        VideoPlayer videoPlayer = mainCamera.GetComponent<VideoPlayer>();
+        videoPlayer.playOnAwake = true;
+        videoPlayer.loopPointReached += EndReached;
     }
 
     void EndReached(UnityEngine.Video.VideoPlayer vp)

@@ -62,8 +62,8 @@ public class GlobalControl : MonoBehaviour {
     public static void GlobalSave(){
         SaveGamePlayTime(Time.realtimeSinceStartup - playtimeSavedAt);
         playtimeSavedAt = Time.realtimeSinceStartup;
-        var g = GameObject.FindGameObjectWithTag("gameController").GetComponent<GlobalControl>();
-        g.CloudSave(true);
+        var globalControl = GameObject.FindGameObjectWithTag("gameController").GetComponent<GlobalControl>();
+        globalControl.CloudSave(true);
         player.highscore = GlobalControl.GChighscore;
         player.playername = GlobalControl.GCplayername;
         player.presents = GlobalControl.GCpresents;
@@ -136,10 +136,10 @@ public class GlobalControl : MonoBehaviour {
         GCPushNotificationCheck = GlobalControl.player.PushNotificationCheck;
         GCPNInitial = GlobalControl.player.PNInitial;
         // Activate the Google Play Games platform
-        var choice = new PlayGamesClientConfiguration.Builder()
+        var config = new PlayGamesClientConfiguration.Builder()
             .EnableSavedGames()
             .Build();
-        PlayGamesPlatform.InitializeInstance(choice);
+        PlayGamesPlatform.InitializeInstance(config);
         PlayGamesPlatform.Activate();
         //connect to google play
         ConnectToGooglePlay();
@@ -191,9 +191,9 @@ public class GlobalControl : MonoBehaviour {
         return playableCharacterCount;
     }
     //character index relative to the current session
-    public void SetActiveCharacterindex(int a)
+    public void SetActiveCharacterindex(int index)
     {
-        activeCharIndex = a;
+        activeCharIndex = index;
     }
     //to track the active character's index relative to the session the player is at
     public int GetActiveCharacterindex()
