@@ -142,7 +142,7 @@ public class SwipeManager : MonoBehaviour
 
     private void Swiped()
     {
-        if (Mathf.Abs(lp.x - fp.x) > 20 || Mathf.Abs(lp.y - fp.y) > 20)//It's a swipe
+        if (Mathf.Abs(lp.x - fp.x) > minDistanceForSwipe || Mathf.Abs(lp.y - fp.y) > minDistanceForSwipe)//It's a swipe
         {
             if (Mathf.Abs(lp.x - fp.x) > Mathf.Abs(lp.y - fp.y)) //horizontal movement is greater than vertical movement
             {
